@@ -321,6 +321,7 @@ namespace TanksMovement
             this.separaciónToolStripMenuItem});
             this.verToolStripMenuItem.Name = "verToolStripMenuItem";
             this.verToolStripMenuItem.ShortcutKeyDisplayString = null;
+            this.verToolStripMenuItem.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.verToolStripMenuItem_DropDownItemClicked);
             // 
             // fuerzasDeDirecciónToolStripMenuItem
             // 
@@ -622,6 +623,11 @@ namespace TanksMovement
                 ctl.Checked = false;
             else
                 ctl.Checked = true;
+        }
+
+        private void verToolStripMenuItem_DropDownItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        {
+            this.Invalidate();
         }
 
         private unsafe void Form1_MouseClick(object sender, MouseEventArgs e)
