@@ -14,7 +14,7 @@ namespace TanksMovement.Tests
     {
         private const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 
-        private static T Field<T>(Form1 form, string name)
+        internal static T Field<T>(Form1 form, string name)
         {
             return (T)typeof(Form1).GetField(name, Any).GetValue(form);
         }
@@ -24,7 +24,7 @@ namespace TanksMovement.Tests
             return type.GetMethod(name, Any).Invoke(target, args);
         }
 
-        private static void Steps(Form1 form, int count)
+        internal static void Steps(Form1 form, int count)
         {
             for (int i = 0; i < count; i++)
                 Call(form, typeof(Form1), "updateSimulation");

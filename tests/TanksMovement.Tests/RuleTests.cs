@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -25,11 +24,11 @@ namespace TanksMovement.Tests
             using (Form1 form = new Form1())
             {
                 form.iniDebug();
-                Tank[] tanks = (Tank[])typeof(Form1).GetField("tanks", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                ((ToolStripMenuItem)typeof(Form1).GetField("seguirAlLiderToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).PerformClick();
+                Tank[] tanks = JobTests.Field<Tank[]>(form, "tanks");
+                JobTests.Field<ToolStripMenuItem>(form, "seguirAlLiderToolStripMenuItem").PerformClick();
                 tanks[1].setPosition2d(0, y);
 
-                typeof(Form1).GetMethod("updateSimulation", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+                JobTests.Steps(form, 1);
 
                 double* force = (double*)&tanks[1].getBody()->m_force;
                 return new PointF((float)force[0], (float)force[1]);
