@@ -186,7 +186,7 @@ namespace TanksMovement
             }
 
             // El casco y el cañón, girados al rumbo
-            Matrix world = g.Transform;
+            GraphicsState world = g.Save();
             g.TranslateTransform(p.X, p.Y);
             g.RotateTransform(heading);
             using (SolidBrush brush = new SolidBrush(m_color))
@@ -197,7 +197,7 @@ namespace TanksMovement
             {
                 g.DrawLine(gun, 0, 0, LENGTH / 2 + GUNLENGTH, 0);
             }
-            g.Transform = world;
+            g.Restore(world);
 
             if (VelocityView)
             {
