@@ -75,9 +75,10 @@ namespace TanksMovement
 
                 if (seen > 0)
                 {
-                    // Cohesión: hacia la posición media de los vistos
-                    forces[1] = new PointF((centerX / seen - position.X) * COHESIONSCALE / m_factorCohesion,
-                                           (centerY / seen - position.Y) * COHESIONSCALE / m_factorCohesion);
+                    // Cohesión: hacia la posición media de los vistos; con factor 0 no hay cohesión
+                    if (m_factorCohesion != 0)
+                        forces[1] = new PointF((centerX / seen - position.X) * COHESIONSCALE / m_factorCohesion,
+                                               (centerY / seen - position.Y) * COHESIONSCALE / m_factorCohesion);
                     // Alineamiento: hacia su rumbo medio
                     forces[2] = new PointF((headingX / seen - heading.X) * m_factorAlignment,
                                            (headingY / seen - heading.Y) * m_factorAlignment);

@@ -727,6 +727,18 @@ namespace TanksMovement
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
+                // Si algún valor no es un número no se cambia ningún parámetro
+                float value;
+                foreach (TextBox tb in new TextBox[] { dlg.tbFrictionCoef, dlg.tbSeparationDist, dlg.tbVisionRadio, dlg.tbSeparationFactor,
+                                                       dlg.tbCohesionFactor, dlg.tbfactorAlignment, dlg.tbVelocityMeanFactor, dlg.tbFollowLeaderFactor })
+                {
+                    if (!float.TryParse(tb.Text, NumberStyles.Float | NumberStyles.AllowThousands, culture, out value))
+                    {
+                        MessageBox.Show(this, "Valor no válido: \"" + tb.Text + "\"", "Opciones", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return;
+                    }
+                }
+
                 m_frictionCoef = float.Parse(dlg.tbFrictionCoef.Text, culture);
                 m_separationDist = float.Parse(dlg.tbSeparationDist.Text, culture);
                 m_visionRadio = float.Parse(dlg.tbVisionRadio.Text, culture);

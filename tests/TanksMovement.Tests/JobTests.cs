@@ -290,7 +290,7 @@ namespace TanksMovement.Tests
         }
 
         [Fact]
-        public void OpcionesAppliesTheValuesOnAceptarAndNothingOnCancelar()
+        public void OpcionesAppliesTheValuesOnAceptarAndNothingOnCancelarOrOnAValueThatIsNoNumber()
         {
             using (Form1 form = new Form1())
             {
@@ -298,31 +298,44 @@ namespace TanksMovement.Tests
                 ToolStripMenuItem opciones = Field<ToolStripMenuItem>(form, "opcionesToolStripMenuItem");
                 string[] shown = null;
 
-                foreach (bool accept in new[] { false, true })
+                // Cancelar, Aceptar con un valor que no es un número (se cierra su mensaje) y Aceptar
+                foreach (string followLeader in new[] { null, "abc", "90" })
                 {
+                    bool accept = followLeader != null;
+                    bool dialogDone = false;
                     EventHandler idle = null;
                     idle = (sender, e) =>
                     {
-                        OptionsDlg dlg = Application.OpenForms.OfType<OptionsDlg>().FirstOrDefault();
-                        if (dlg == null)
+                        Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && !(f is OptionsDlg && dialogDone));
+                        if (open == null)
                             return;
-                        Application.Idle -= idle;
+                        OptionsDlg dlg = open as OptionsDlg;
+                        if (dlg == null)
+                        {
+                            open.Close();
+                            return;
+                        }
+                        dialogDone = true;
                         shown = new[] { dlg.tbFrictionCoef.Text, dlg.tbSeparationDist.Text, dlg.tbVisionRadio.Text, dlg.tbSeparationFactor.Text,
                                         dlg.tbCohesionFactor.Text, dlg.tbfactorAlignment.Text, dlg.tbVelocityMeanFactor.Text, dlg.tbFollowLeaderFactor.Text };
                         dlg.tbFrictionCoef.Text = "0.01";
                         dlg.tbSeparationDist.Text = "40";
                         dlg.tbVisionRadio.Text = "220";
+                        dlg.tbFollowLeaderFactor.Text = followLeader ?? "90";
                         (accept ? dlg.AcceptButton : dlg.CancelButton).PerformClick();
                         if (dlg.DialogResult == DialogResult.None)
                             dlg.Close();
                     };
                     Application.Idle += idle;
                     opciones.PerformClick();
+                    Application.Idle -= idle;
 
+                    bool applied = followLeader == "90";
                     Assert.Equal(new[] { "0.005", "50", "150", "5", "1000", "90", "1", "90" }, shown);
-                    Assert.Equal(accept ? 40F : 50F, tank.distSeparationRadio);
-                    Assert.Equal(accept ? 220F : 150F, tank.getBody()->m_visionRadio);
-                    Assert.Equal(accept ? 0.01F : 0.005F, tank.getBody()->m_frictionCoef);
+                    Assert.Equal(applied ? 40F : 50F, tank.distSeparationRadio);
+                    Assert.Equal(applied ? 220F : 150F, tank.getBody()->m_visionRadio);
+                    Assert.Equal(applied ? 0.01F : 0.005F, tank.getBody()->m_frictionCoef);
+                    Assert.Equal(applied ? 0.01F : 0.005F, Field<float>(form, "m_frictionCoef"));
                 }
             }
         }

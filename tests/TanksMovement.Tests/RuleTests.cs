@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -19,11 +20,12 @@ namespace TanksMovement.Tests
 
         // iniDebug sin seguir al líder: el líder en (0,100) con rumbo 90 y el tanque 1 en (0,y) con rumbo 80;
         // fuerza de dirección del tanque 1 tras un paso
-        private static PointF ForceOnTank1(float y)
+        private static PointF ForceOnTank1(float y, float factorCohesion = 180)
         {
             using (Form1 form = new Form1())
             {
                 form.iniDebug();
+                typeof(Form1).GetField("m_factorCohesion", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, factorCohesion);
                 Tank[] tanks = JobTests.Field<Tank[]>(form, "tanks");
                 JobTests.Field<ToolStripMenuItem>(form, "seguirAlLiderToolStripMenuItem").PerformClick();
                 tanks[1].setPosition2d(0, y);
@@ -46,6 +48,11 @@ namespace TanksMovement.Tests
             PointF far = ForceOnTank1(10);
             Assert.True(far.Y > 100);
             Assert.True(far.X < -10);
+
+            // Con factor de cohesión 0 (el que apaga las demás reglas) no hay cohesión: queda el alineamiento
+            PointF noCohesion = ForceOnTank1(10, 0);
+            Assert.True(Math.Abs(noCohesion.Y) < 10);
+            Assert.True(noCohesion.X < -10);
         }
 
         [Fact]
