@@ -164,7 +164,7 @@ namespace TanksMovement
 
             tankLeader = tanks[0];
             tankLeader.BeLeader = true;
-            tankLeader.setPosition2d((float)(maxposX * 0.5), (float)(maxposY - 150 + 50));
+            tankLeader.setPosition2d((float)(maxposX * 0.5), maxposY - 150 + 50);
             tankLeader.setColor(Color.DarkGreen);
 
 
@@ -630,7 +630,7 @@ namespace TanksMovement
             this.Invalidate();
         }
 
-        private unsafe void Form1_MouseClick(object sender, MouseEventArgs e)
+        private void Form1_MouseClick(object sender, MouseEventArgs e)
         {
             using (Matrix m = new Matrix())
             {
@@ -717,13 +717,13 @@ namespace TanksMovement
             CultureInfo culture = new CultureInfo("en-us");
             OptionsDlg dlg = new OptionsDlg();
             dlg.tbFrictionCoef.Text = string.Format(culture, "{0}", m_frictionCoef);
-            dlg.tbSeparationDist.Text = string.Format(culture, "{0}", m_separationDist, culture);
-            dlg.tbVisionRadio.Text = string.Format(culture, "{0}", m_visionRadio, culture);
-            dlg.tbSeparationFactor.Text = string.Format(culture, "{0}", m_factorSeparation, culture);
-            dlg.tbCohesionFactor.Text = string.Format(culture, "{0}", m_factorCohesion, culture);
-            dlg.tbfactorAlignment.Text = string.Format(culture, "{0}", m_factorAlignment, culture);
-            dlg.tbVelocityMeanFactor.Text = string.Format(culture, "{0}", m_factorVelocity, culture);
-            dlg.tbFollowLeaderFactor.Text = string.Format(culture, "{0}", m_factorFollowLeader, culture);
+            dlg.tbSeparationDist.Text = string.Format(culture, "{0}", m_separationDist);
+            dlg.tbVisionRadio.Text = string.Format(culture, "{0}", m_visionRadio);
+            dlg.tbSeparationFactor.Text = string.Format(culture, "{0}", m_factorSeparation);
+            dlg.tbCohesionFactor.Text = string.Format(culture, "{0}", m_factorCohesion);
+            dlg.tbfactorAlignment.Text = string.Format(culture, "{0}", m_factorAlignment);
+            dlg.tbVelocityMeanFactor.Text = string.Format(culture, "{0}", m_factorVelocity);
+            dlg.tbFollowLeaderFactor.Text = string.Format(culture, "{0}", m_factorFollowLeader);
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
