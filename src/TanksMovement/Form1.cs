@@ -595,13 +595,13 @@ namespace TanksMovement
                 tankLeader.setThrustSteering(PROPELLENTSIDE.DERECHO, 1);
             }
 
-            if (e.KeyValue == 65 || e.KeyValue == 97)
+            if (e.KeyCode == Keys.A || e.KeyCode == Keys.NumPad1)
             {
                 tankLeader.setThrustForce(1000);
             }
 
 
-            if (e.KeyValue == 90 || e.KeyValue == 122)
+            if (e.KeyCode == Keys.Z || e.KeyCode == Keys.F11)
             {
                 tankLeader.setThrustForce(-1000);
             }
