@@ -6,7 +6,7 @@ using Xunit;
 
 namespace TanksMovement.Tests
 {
-    // Las reglas en las que descansan los trabajos
+    // Las reglas de Tank y de la simulación en las que descansa Form1
     public unsafe class RuleTests
     {
         private static Tank Make(float x, float y, float visionRadio)
@@ -26,11 +26,11 @@ namespace TanksMovement.Tests
             {
                 form.iniDebug();
                 typeof(Form1).GetField("m_factorCohesion", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form, factorCohesion);
-                Tank[] tanks = JobTests.Field<Tank[]>(form, "tanks");
-                JobTests.Field<ToolStripMenuItem>(form, "seguirAlLiderToolStripMenuItem").PerformClick();
+                Tank[] tanks = Form1Tests.Field<Tank[]>(form, "tanks");
+                Form1Tests.Field<ToolStripMenuItem>(form, "seguirAlLiderToolStripMenuItem").PerformClick();
                 tanks[1].setPosition2d(0, y);
 
-                JobTests.Steps(form, 1);
+                Form1Tests.Steps(form, 1);
 
                 double* force = (double*)&tanks[1].getBody()->m_force;
                 return new PointF((float)force[0], (float)force[1]);

@@ -9,8 +9,8 @@ using Xunit;
 
 namespace TanksMovement.Tests
 {
-    // Un test por cada trabajo de ../shared/JOBS.md, a través de Form1 como lo arranca Program
-    public unsafe class JobTests
+    // Un test por cada cosa que hace el programa, a través de Form1 como lo arranca Program
+    public unsafe class Form1Tests
     {
         private const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
 
